@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class GameUI : MonoBehaviour {
+
+	// Use this for initialization
+    public static bool isQuit;
+	void Start () {
+        isQuit = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            isQuit = !isQuit;
+        }
+        print(": " + isQuit);
+	}
+
+}

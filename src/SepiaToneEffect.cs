@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[AddComponentMenu("Image Effects/Sepia Tone")]
+public class SepiaToneEffect : ImageEffectBase {
+
+	// Called by the camera to apply the image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination) {		
+		// Copies the frame through the shader's material, with no parameters passed.
+		Graphics.Blit (source, destination, material);
+	}
+}

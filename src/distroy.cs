@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class distroy : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+	
+	}
+    void update()
+    {
+        print("bool : ");
+    }
+}
