@@ -21,13 +21,13 @@ public class waveHandScript : MonoBehaviour
     }
     void Update()
     {
-        if (startAnim && callFtnOnce)
+        if (Destroye.startAnim && callFtnOnce)
         {
             Invoke("PlayAnimation", 4f);
             callFtnOnce = false;
         }
 
-        if (stpAnim && callFrOnce)
+        if (Destroye.stpAnim && callFrOnce)
         {
             print("Stop triggered");
             CancelInvoke("PlayAnimation");
