@@ -35,8 +35,8 @@ public static class Host {
 		if (Engine.quit) Console.WriteLine("quit");
 	}
 
-	// Runs one command and returns what it shows. Input comes within a frame, so press, click and
-	// slide each run one.
+	// Runs one command and returns what it shows. Input comes within a frame, so click and slide
+	// each run one, and press runs the frames that it holds its key for.
 	public static string Run(string line) {
 		var words = line.Trim().Split(' ', 2);
 		var arg = words.Length > 1 ? words[1].Trim() : "";
@@ -45,8 +45,11 @@ public static class Host {
 			Wait(float.Parse(arg, CultureInfo.InvariantCulture));
 			return "";
 		case "press":
-			Engine.Press(Enum.Parse<KeyCode>(arg, true));
-			break;
+			var press = arg.Split(' ', 2);
+			int frames = press.Length > 1 ? int.Parse(press[1]) : 1;
+			Engine.Press(Enum.Parse<KeyCode>(press[0], true), frames);
+			Wait(frames * Step);
+			return "";
 		case "click":
 			var button = Engine.objects.FirstOrDefault(o => o.name == arg && o.activeInHierarchy && o.GetComponent<Button>() != null);
 			if (!button) return "no button " + arg + " on screen";
@@ -62,7 +65,7 @@ public static class Host {
 		case "":
 			return "";
 		default:
-			return "commands: wait SECONDS, press KEY, click NAME, slide VALUE, look";
+			return "commands: wait SECONDS, press KEY [FRAMES], click NAME, slide VALUE, look";
 		}
 		Wait(0);
 		return "";

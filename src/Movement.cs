@@ -8,8 +8,8 @@ public class Movement : MonoBehaviour {
 	void Update () {
 		// Speed is in units per second along the object's own forward axis.
 		transform.Translate (Vector3.forward * Speed * Time.deltaTime);
-		// Turns one degree per second about the vertical axis.
-		transform.Rotate (Vector3.down*Time.deltaTime );
+		// Turns turnSpeed degrees per second about the vertical axis.
+		transform.Rotate (Vector3.down*turnSpeed*Time.deltaTime );
 		
 	}
 }

@@ -22,6 +22,13 @@ public class SoomlaEvents : MonoBehaviour {
 
         StoreEvents.OnUnexpectedErrorInStore += OnUnexpectedErrorInStore;
     }
+    void OnDestroy() {
+        StoreEvents.OnMarketPurchaseStarted -= OnMarketPurchaseStarted;
+        StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+        StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+        StoreEvents.OnItemPurchased -= OnItemPurchased;
+        StoreEvents.OnUnexpectedErrorInStore -= OnUnexpectedErrorInStore;
+    }
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi) {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
         s = s + "OnMarketPurchaseStarted: " + pvi.ItemId;

@@ -300,6 +300,7 @@ public class mainMenu : MonoBehaviour {
 	public void noFunc(){
 
 		playSound ();
+		esc = false;
 		Quitpanel.SetActive (false);
 		menuPanel.SetActive (true);
 		Time.timeScale = 1;

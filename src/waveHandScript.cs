@@ -11,7 +11,7 @@ public class waveHandScript : MonoBehaviour
     float stopTime;
     public static bool startAnim, stpAnim;
     bool callFtnOnce;
-    public static bool callFrOnce;
+    public bool callFrOnce;
     void Start()
     {
         startAnim = false;
@@ -32,6 +32,7 @@ public class waveHandScript : MonoBehaviour
             print("Stop triggered");
             CancelInvoke("PlayAnimation");
             CancelInvoke("PlayAnimatio");
+            CancelInvoke("stopAnimation");
             Invoke("stopAnimatio", 0f);
             callFrOnce = false;
         }

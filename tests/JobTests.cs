@@ -256,6 +256,18 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
+	public void TheWholeCrowdStaysSeatedAfterTheStopThoughASitCycleWasPending() {
+		Start("cityView", 1);
+		Launch();
+		Until(() => Destroye.startAnim);
+		Do("wait 3.8", "slide 4", "wait 0.4", "slide 10");
+		Until(() => Destroye.stpAnim);
+		Do("wait 14");
+		Assert.False(Destroye.stpAnim);
+		Assert.All(new[] { "fan1", "fan2" }, fan => Assert.False(Get<Animation>(fan)["wave"].playing));
+	}
+
+	[Fact]
 	public void TheFirstRunSlowsTimeAtTheHintUntilTheSliderGoesUnderFive() {
 		Start("cityView", 1);
 		PlayerPrefs.SetInt("tutorial", 1);
@@ -374,5 +386,7 @@ public class JobTests : IDisposable {
 		Assert.True(GameUI.isQuit);
 		Do("press Escape");
 		Assert.False(GameUI.isQuit);
+		Do("press Escape 2");
+		Assert.True(GameUI.isQuit);
 	}
 }
