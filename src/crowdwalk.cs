@@ -12,9 +12,9 @@ public class crowdwalk : MonoBehaviour
 		
 		// Static, so it keeps its value between scene loads; reset for each run.
 		CameraOn = false;
-        foreach (GameObject suproBroHelicopter in arrayItems)
+        foreach (GameObject item in arrayItems)
         {
-            suproBroHelicopter.active = false;
+            item.active = false;
         }
 			
 		sliderObj.SetActive (false);
@@ -34,14 +34,14 @@ public class crowdwalk : MonoBehaviour
 
     void ObjOn()
     {
-        foreach (GameObject suproBroHelicopter in arrayItems)
+        foreach (GameObject item in arrayItems)
         {
-            suproBroHelicopter.active = true;
+            item.active = true;
         }
 		
-		foreach (GameObject suproBroHelicopter in crowd)
+		foreach (GameObject member in crowd)
 		{
-			suproBroHelicopter.active = false;
+			member.active = false;
 		}
     }
 }
