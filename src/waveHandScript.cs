@@ -31,9 +31,9 @@ public class waveHandScript : MonoBehaviour
         {
             print("Stop triggered");
             CancelInvoke("PlayAnimation");
-            CancelInvoke("PlayAnimatio");
+            CancelInvoke("PlaySitAnimation");
             CancelInvoke("stopAnimation");
-            Invoke("stopAnimatio", 0f);
+            Invoke("stopAndSit", 0f);
             callFrOnce = false;
         }
     }
@@ -42,7 +42,7 @@ public class waveHandScript : MonoBehaviour
         GetComponent<Animation>().Stop(waveAnimation.name);
         Invoke("PlayAnimation", 4f);
     }
-    void stopAnimatio()
+    void stopAndSit()
     {
         print("in sit anim");
         GetComponent<Animation>().Stop(waveAnimation.name);
@@ -60,11 +60,11 @@ public class waveHandScript : MonoBehaviour
         {
             print("playing hand wave");
             GetComponent<Animation>().Play(waveAnimation.name, PlayMode.StopAll);
-            Invoke("PlayAnimatio", 12f);
+            Invoke("PlaySitAnimation", 12f);
         }
     }
 
-    void PlayAnimatio()
+    void PlaySitAnimation()
     {
         print("playing sit anim");
         GetComponent<Animation>().Play(SitAnimation.name, PlayMode.StopAll);
