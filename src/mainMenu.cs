@@ -141,7 +141,7 @@ public class mainMenu : MonoBehaviour {
 
 		LevelPrefference ();
 
-		GPA.Instance.ShowAd (0);
+		GPA.Instance.ShowAd (AdType.Interstitial);
 
 	}
 
@@ -562,6 +562,6 @@ public class mainMenu : MonoBehaviour {
 	}
 
 	void showInterstialAd() {
-		GPA.Instance.ShowAd (0);
+		GPA.Instance.ShowAd (AdType.Interstitial);
 	}
 }
