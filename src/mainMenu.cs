@@ -396,7 +396,7 @@ public class mainMenu : MonoBehaviour {
 		loadingbar = true;
 		Invoke ("showInterstialAd", 3);
 
-		Invoke ("SetPref", 5);
+		Invoke ("loadLevelScene", 5);
 
 	}
 
@@ -409,7 +409,7 @@ public class mainMenu : MonoBehaviour {
 		loadingbar = true;
 		Invoke ("showInterstialAd", 3);
 
-		Invoke ("SetPref", 5);
+		Invoke ("loadLevelScene", 5);
 
 	}
 	public void Level_3(){
@@ -422,7 +422,7 @@ public class mainMenu : MonoBehaviour {
 		loadingbar = true;
 		Invoke ("showInterstialAd", 3);
 
-		Invoke ("SetPref", 5);
+		Invoke ("loadLevelScene", 5);
 
 	}
 	public void Level_4(){
@@ -433,7 +433,7 @@ public class mainMenu : MonoBehaviour {
 		loadingbar = true;
 		Invoke ("showInterstialAd", 3);
 
-		Invoke ("SetPref", 5);
+		Invoke ("loadLevelScene", 5);
 
 	}
 	public void Level_5(){
@@ -445,11 +445,11 @@ public class mainMenu : MonoBehaviour {
 		loadingbar = true;
 
 
-		Invoke ("SetPref", 5);
+		Invoke ("loadLevelScene", 5);
 
 	}
 
-	void SetPref() {
+	void loadLevelScene() {
 		if (PlayerPrefs.GetInt ("control") == 1) {
 			Application.LoadLevel ("cityView");
 		} else if (PlayerPrefs.GetInt ("control") == 2) {
