@@ -1,4 +1,4 @@
-// The plan's jobs, played through the example's scenes and the game's scripts, one frame at a time.
+// The game, played through the example's scenes and the game's scripts, one frame at a time.
 // Unity keeps statics between scenes and so do the scripts, so the tests run one at a time.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable {
+public class GameTests : IDisposable {
 	readonly List<string> reports = new List<string>();
 
 	// The game's first start on a new device, at the given scene; a level scene gets its prefs.
